@@ -1,0 +1,128 @@
+namespace ButtonBoxWeb
+{
+    partial class Form1
+    {
+        /// <summary>
+        ///  Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        private System.Windows.Forms.Label warning1;
+        private Label ipInfo;
+        private PictureBox pictureBox1;
+        private Button btnConfig_Click;
+        private LinkLabel llblDownload;
+        private LinkLabel llblCreateCount;
+
+        /// <summary>
+        ///  Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        ///  Required method for Designer support - do not modify
+        ///  the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            warning1 = new Label();
+            ipInfo = new Label();
+            pictureBox1 = new PictureBox();
+            btnConfig_Click = new Button();
+            llblDownload = new LinkLabel();
+            llblCreateCount = new LinkLabel();
+            ((System.ComponentModel.ISupportInitialize)pictureBox1).BeginInit();
+            SuspendLayout();
+            // 
+            // warning1
+            // 
+            warning1.AutoSize = true;
+            warning1.Location = new Point(32, 19);
+            warning1.Name = "warning1";
+            warning1.Size = new Size(67, 15);
+            warning1.TabIndex = 0;
+            warning1.Text = "Mensagens";
+            // 
+            // ipInfo
+            // 
+            ipInfo.AutoSize = true;
+            ipInfo.Location = new Point(32, 49);
+            ipInfo.Name = "ipInfo";
+            ipInfo.Size = new Size(38, 15);
+            ipInfo.TabIndex = 1;
+            ipInfo.Text = "IPInfo";
+            // 
+            // pictureBox1
+            // 
+            pictureBox1.Location = new Point(32, 77);
+            pictureBox1.Name = "pictureBox1";
+            pictureBox1.Size = new Size(96, 96);
+            pictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
+            pictureBox1.TabIndex = 2;
+            pictureBox1.TabStop = false;
+            // 
+            // btnConfig_Click
+            // 
+            btnConfig_Click.Location = new Point(32, 243);
+            btnConfig_Click.Name = "btnConfig_Click";
+            btnConfig_Click.Size = new Size(75, 23);
+            btnConfig_Click.TabIndex = 3;
+            btnConfig_Click.Text = "configurar";
+            btnConfig_Click.UseVisualStyleBackColor = true;
+            btnConfig_Click.Click += btnConfig_Click_Click;
+            // 
+            // llblDownload
+            // 
+            llblDownload.AutoSize = true;
+            llblDownload.Location = new Point(32, 382);
+            llblDownload.Name = "llblDownload";
+            llblDownload.Size = new Size(245, 15);
+            llblDownload.TabIndex = 4;
+            llblDownload.TabStop = true;
+            llblDownload.Text = "Nova versão disponível clique aqui pra baixar";
+            llblDownload.Visible = false;
+            llblDownload.LinkClicked += llblDownload_LinkClicked;
+            // 
+            // llblCreateCount
+            // 
+            llblCreateCount.AutoSize = true;
+            llblCreateCount.Location = new Point(32, 185);
+            llblCreateCount.Name = "llblCreateCount";
+            llblCreateCount.Size = new Size(180, 15);
+            llblCreateCount.TabIndex = 5;
+            llblCreateCount.TabStop = true;
+            llblCreateCount.Text = "Voce esta usando o trial de 7 dias";
+            llblCreateCount.Visible = false;
+            llblCreateCount.LinkClicked += llblCreateCount_LinkClicked;
+            // 
+            // Form1
+            // 
+            AutoScaleDimensions = new SizeF(7F, 15F);
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new Size(800, 450);
+            Controls.Add(llblCreateCount);
+            Controls.Add(llblDownload);
+            Controls.Add(btnConfig_Click);
+            Controls.Add(pictureBox1);
+            Controls.Add(ipInfo);
+            Controls.Add(warning1);
+            Name = "Form1";
+            Text = "Form1";
+            ((System.ComponentModel.ISupportInitialize)pictureBox1).EndInit();
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        #endregion
+    }
+}
