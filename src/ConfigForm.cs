@@ -1,3 +1,5 @@
+using ButtonBoxWeb.Commons;
+
 namespace ButtonBoxWeb
 {
     public partial class ConfigForm : Form

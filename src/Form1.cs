@@ -18,7 +18,7 @@ namespace ButtonBoxWeb
         private const string APP_VERSION = "1.0.0.0";
         private static readonly string BasePath = AppDomain.CurrentDomain.BaseDirectory; // Pega o diretório do executável
         private string commandFile = string.Empty;
-        private string gamePath = string.Empty;
+        private string gamePath = IniFile.Read("Paths", "GamePath");
         private string telemetryFile = string.Empty;
         private string inputFile = string.Empty;
         private readonly string projectPath = Path.Combine(BasePath, "Resources");
