@@ -86,6 +86,7 @@ namespace ButtonBoxWeb.Tests
                 Assert.Single(clientManager.GetClients());
                 File.WriteAllText(setup.TelemetryFile, "velocidade=60");
                 Assert.Equal("velocidade=60", await Receive(first));
+                await Task.Delay(600);
             }
             finally
             {
