@@ -49,13 +49,15 @@ namespace ButtonBoxWeb.Commons
         private static int FindKey(List<string> lines, string section, string key, out int sectionEnd)
         {
             int start = lines.IndexOf($"[{section}]");
-            sectionEnd = start < 0 ? -1 : lines.FindIndex(start + 1, l => l.StartsWith("["));
-            if (start >= 0 && sectionEnd < 0)
+            if (start < 0)
             {
-                sectionEnd = lines.Count;
+                sectionEnd = -1;
+                return -1;
             }
 
-            return start < 0 ? -1 : lines.FindIndex(start + 1, sectionEnd - start - 1, l => l.StartsWith(key + "="));
+            int next = lines.FindIndex(start + 1, l => l.StartsWith("["));
+            sectionEnd = next < 0 ? lines.Count : next;
+            return lines.FindIndex(start + 1, sectionEnd - start - 1, l => l.StartsWith(key + "="));
         }
     }
 }
