@@ -52,7 +52,7 @@ namespace ButtonBoxWeb.Route
         {
             StringBuilder head = new();
             byte[] one = new byte[1];
-            while (!head.ToString().EndsWith("\r\n\r\n") && await stream.ReadAsync(one, 0, 1) == 1)
+            while ((head.Length < 4 || head.ToString(head.Length - 4, 4) != "\r\n\r\n") && await stream.ReadAsync(one, 0, 1) == 1)
             {
                 head.Append((char)one[0]);
             }
