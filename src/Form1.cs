@@ -52,7 +52,7 @@ namespace ButtonBoxWeb
                 llblCreateCount.Visible = true;
             }
 
-            Icon = new Icon("favicon.ico");
+            Icon = new Icon(Path.Combine(BasePath, "favicon.ico"));
             Text = "ButtonBox Web";
 
 
@@ -77,7 +77,7 @@ namespace ButtonBoxWeb
             Load += async (object? s, EventArgs e) =>
             {
                 await verify.CheckVersionAsync();
-                webServer.StartWebServer().ContinueWith(t =>
+                webServer?.StartWebServer().ContinueWith(t =>
                 {
                     if (t.Exception != null)
                     {
@@ -88,7 +88,7 @@ namespace ButtonBoxWeb
             };
             // Construction order matters. ServerRequest needs setupEts2Files, and WebServer needs
             // ets2, route and the shared cancellation token. Any failure shows the error and
-            // closes the form.
+            // closes the form once it loads.
             try
             {
                 setupEts2Files = new(gamePath, telemetryFile, inputFile, commandFile, projectPath, installed);
@@ -115,7 +115,7 @@ namespace ButtonBoxWeb
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                Close();
+                Load += (s, e) => Close();
             }
         }
 
@@ -145,8 +145,8 @@ namespace ButtonBoxWeb
             {
                 cancellation.Cancel();
                 loop = false;
-                webServer.StopServer();
-                ets2.UnloadDll();
+                webServer?.StopServer();
+                ets2?.UnloadDll();
             }
         }
 

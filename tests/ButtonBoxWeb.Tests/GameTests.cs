@@ -1,4 +1,7 @@
+using System.Windows.Forms;
+using ButtonBoxWeb.Commons;
 using ButtonBoxWeb.Games.Ets2;
+using Timer = System.Windows.Forms.Timer;
 
 namespace ButtonBoxWeb.Tests
 {
@@ -42,6 +45,33 @@ namespace ButtonBoxWeb.Tests
 
             Assert.Contains("configurar", Assert.Single(messages));
             Assert.False(Directory.Exists(gamePath));
+        }
+
+        [Fact]
+        public void GameFolderThatCannotBeSetUpShowsTheErrorAndClosesTheWindow()
+        {
+            Directory.CreateDirectory(gamePath);
+            File.WriteAllText(Path.Combine(gamePath, "bin"), "");
+            IniFile.Write("Setup", "ConnectClient", "1");
+            IniFile.Write("Paths", "GamePath", gamePath);
+            // In a domain of its own, since the window stays subscribed to the game's and the panel's events.
+            AppDomain domain = AppDomain.CreateDomain("Form1", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(RunForm1);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void RunForm1()
+        {
+            // Answers the error box that the constructor shows.
+            using Timer answer = new() { Interval = 500, Enabled = true };
+            answer.Tick += (s, e) => Application.OpenForms.OfType<Form>().FirstOrDefault(f => f is not Form1)?.Close();
+            Application.Run(new Form1());
         }
     }
 }
