@@ -10,7 +10,7 @@ namespace ButtonBoxWeb
         private System.Windows.Forms.Label warning1;
         private Label ipInfo;
         private PictureBox pictureBox1;
-        private Button btnConfig_Click;
+        private Button btnConfig;
         private LinkLabel llblDownload;
         private LinkLabel llblCreateCount;
 
@@ -38,7 +38,7 @@ namespace ButtonBoxWeb
             warning1 = new Label();
             ipInfo = new Label();
             pictureBox1 = new PictureBox();
-            btnConfig_Click = new Button();
+            btnConfig = new Button();
             llblDownload = new LinkLabel();
             llblCreateCount = new LinkLabel();
             ((System.ComponentModel.ISupportInitialize)pictureBox1).BeginInit();
@@ -71,15 +71,15 @@ namespace ButtonBoxWeb
             pictureBox1.TabIndex = 2;
             pictureBox1.TabStop = false;
             // 
-            // btnConfig_Click
+            // btnConfig
             // 
-            btnConfig_Click.Location = new Point(32, 243);
-            btnConfig_Click.Name = "btnConfig_Click";
-            btnConfig_Click.Size = new Size(75, 23);
-            btnConfig_Click.TabIndex = 3;
-            btnConfig_Click.Text = "configurar";
-            btnConfig_Click.UseVisualStyleBackColor = true;
-            btnConfig_Click.Click += btnConfig_Click_Click;
+            btnConfig.Location = new Point(32, 243);
+            btnConfig.Name = "btnConfig";
+            btnConfig.Size = new Size(75, 23);
+            btnConfig.TabIndex = 3;
+            btnConfig.Text = "configurar";
+            btnConfig.UseVisualStyleBackColor = true;
+            btnConfig.Click += btnConfig_Click;
             // 
             // llblDownload
             // 
@@ -112,7 +112,7 @@ namespace ButtonBoxWeb
             ClientSize = new Size(800, 450);
             Controls.Add(llblCreateCount);
             Controls.Add(llblDownload);
-            Controls.Add(btnConfig_Click);
+            Controls.Add(btnConfig);
             Controls.Add(pictureBox1);
             Controls.Add(ipInfo);
             Controls.Add(warning1);

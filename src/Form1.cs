@@ -150,7 +150,7 @@ namespace ButtonBoxWeb
             }
         }
 
-        private void btnConfig_Click_Click(object sender, EventArgs e)
+        private void btnConfig_Click(object sender, EventArgs e)
         {
             ConfigForm wizard = new();
             wizard.ShowDialog();
