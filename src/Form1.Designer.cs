@@ -7,7 +7,7 @@ namespace ButtonBoxWeb
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private System.Windows.Forms.Label warning1;
+        private System.Windows.Forms.Label lblMessages;
         private Label ipInfo;
         private PictureBox pictureBox1;
         private Button btnConfig;
@@ -35,7 +35,7 @@ namespace ButtonBoxWeb
         /// </summary>
         private void InitializeComponent()
         {
-            warning1 = new Label();
+            lblMessages = new Label();
             ipInfo = new Label();
             pictureBox1 = new PictureBox();
             btnConfig = new Button();
@@ -44,14 +44,14 @@ namespace ButtonBoxWeb
             ((System.ComponentModel.ISupportInitialize)pictureBox1).BeginInit();
             SuspendLayout();
             // 
-            // warning1
+            // lblMessages
             // 
-            warning1.AutoSize = true;
-            warning1.Location = new Point(32, 19);
-            warning1.Name = "warning1";
-            warning1.Size = new Size(67, 15);
-            warning1.TabIndex = 0;
-            warning1.Text = "Mensagens";
+            lblMessages.AutoSize = true;
+            lblMessages.Location = new Point(32, 19);
+            lblMessages.Name = "lblMessages";
+            lblMessages.Size = new Size(67, 15);
+            lblMessages.TabIndex = 0;
+            lblMessages.Text = "Mensagens";
             // 
             // ipInfo
             // 
@@ -115,7 +115,7 @@ namespace ButtonBoxWeb
             Controls.Add(btnConfig);
             Controls.Add(pictureBox1);
             Controls.Add(ipInfo);
-            Controls.Add(warning1);
+            Controls.Add(lblMessages);
             Name = "Form1";
             Text = "Form1";
             ((System.ComponentModel.ISupportInitialize)pictureBox1).EndInit();

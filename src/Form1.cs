@@ -58,9 +58,9 @@ namespace ButtonBoxWeb
 
             // These events may be raised off the UI thread. SetLabelText marshals each message
             // onto the label's thread.
-            SetupEts2Files.OnCompleteConfig += (message) => SetLabelText(warning1, message);
-            CommandRequest.OnCommandReceived += (message) => SetLabelText(warning1, message);
-            Ets2.OnDataReceived += (message) => SetLabelText(warning1, message);
+            SetupEts2Files.OnCompleteConfig += (message) => SetLabelText(lblMessages, message);
+            CommandRequest.OnCommandReceived += (message) => SetLabelText(lblMessages, message);
+            Ets2.OnDataReceived += (message) => SetLabelText(lblMessages, message);
 
             Instance = this;
             ConfigEnableConnectClient.RunInitialSetup();
