@@ -9,7 +9,7 @@ namespace ButtonBoxWeb
 
         private System.Windows.Forms.Label lblMessages;
         private Label ipInfo;
-        private PictureBox pictureBox1;
+        private PictureBox picQrCode;
         private Button btnConfig;
         private LinkLabel llblDownload;
         private LinkLabel llblCreateCount;
@@ -37,11 +37,11 @@ namespace ButtonBoxWeb
         {
             lblMessages = new Label();
             ipInfo = new Label();
-            pictureBox1 = new PictureBox();
+            picQrCode = new PictureBox();
             btnConfig = new Button();
             llblDownload = new LinkLabel();
             llblCreateCount = new LinkLabel();
-            ((System.ComponentModel.ISupportInitialize)pictureBox1).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)picQrCode).BeginInit();
             SuspendLayout();
             // 
             // lblMessages
@@ -62,14 +62,14 @@ namespace ButtonBoxWeb
             ipInfo.TabIndex = 1;
             ipInfo.Text = "IPInfo";
             // 
-            // pictureBox1
+            // picQrCode
             // 
-            pictureBox1.Location = new Point(32, 77);
-            pictureBox1.Name = "pictureBox1";
-            pictureBox1.Size = new Size(96, 96);
-            pictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
-            pictureBox1.TabIndex = 2;
-            pictureBox1.TabStop = false;
+            picQrCode.Location = new Point(32, 77);
+            picQrCode.Name = "picQrCode";
+            picQrCode.Size = new Size(96, 96);
+            picQrCode.SizeMode = PictureBoxSizeMode.Zoom;
+            picQrCode.TabIndex = 2;
+            picQrCode.TabStop = false;
             // 
             // btnConfig
             // 
@@ -113,12 +113,12 @@ namespace ButtonBoxWeb
             Controls.Add(llblCreateCount);
             Controls.Add(llblDownload);
             Controls.Add(btnConfig);
-            Controls.Add(pictureBox1);
+            Controls.Add(picQrCode);
             Controls.Add(ipInfo);
             Controls.Add(lblMessages);
             Name = "Form1";
             Text = "Form1";
-            ((System.ComponentModel.ISupportInitialize)pictureBox1).EndInit();
+            ((System.ComponentModel.ISupportInitialize)picQrCode).EndInit();
             ResumeLayout(false);
             PerformLayout();
         }

@@ -106,7 +106,7 @@ namespace ButtonBoxWeb
                     BeginInvoke(new Action(() =>
                     {
 
-                        pictureBox1.Image = CreateQrCode.GenerateQr(url);
+                        picQrCode.Image = CreateQrCode.GenerateQr(url);
 
                         ipInfo.Text = $"Acesse no seu navegador: {url}";
                     }));
