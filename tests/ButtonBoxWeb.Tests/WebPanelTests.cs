@@ -40,7 +40,7 @@ namespace ButtonBoxWeb.Tests
         public async Task PanelIsServedAndOtherPathsAnswer404()
         {
             using HttpClient http = new();
-            Assert.Contains("/ws", await http.GetStringAsync("http://127.0.0.1:8080/"));
+            Assert.Contains("/ws", await http.GetStringAsync($"http://127.0.0.1:{WebServer.Port}/"));
             Assert.StartsWith("HTTP/1.1 404", await RawRequest("/x", ""));
             Assert.StartsWith("HTTP/1.1 404", await RawRequest("/ws", ""));
             // RFC 6455's own example key and answer.
@@ -99,7 +99,7 @@ namespace ButtonBoxWeb.Tests
         private static async Task<ClientWebSocket> Connect()
         {
             ClientWebSocket socket = new();
-            await socket.ConnectAsync(new Uri("ws://127.0.0.1:8080/ws"), CancellationToken.None);
+            await socket.ConnectAsync(new Uri($"ws://127.0.0.1:{WebServer.Port}/ws"), CancellationToken.None);
             return socket;
         }
 
